@@ -5,7 +5,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Web;
 
-public class TissuePaper
+namespace TissuePaper
 {
     
     public class Base64
