@@ -218,11 +218,10 @@ public class NapkinPad : Panel
         if (this.grdHexDump.IsSelection)
         {
             this.grdHexDump.BeginBatch();
-            // Walks column by column, so selecting cells across rows gives bytes in column order,
-            // not text order.
-            for (int j = 0; j < 8; j++)
+            // Walks row by row, so selecting cells across rows gives bytes in text order.
+            for (int i = 0; i < this.grdHexDump.NumberRows; i++)
             {
-                for (int i = 0; i < this.grdHexDump.NumberRows; i++)
+                for (int j = 0; j < 8; j++)
                 {
                     if (this.grdHexDump.IsInSelection(i, j) && this.grdHexDump.GetCellValue(i, j).Length >= 2)
                     {

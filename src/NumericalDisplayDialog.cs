@@ -73,10 +73,10 @@ public class NumericalDisplayDialog : MiniFrame
             for (int i = 0; i + Padding < 4; i++)
                 Temp[i] = Source[i];
 
-            // BinaryReader always reads little endian, so BigEndian flips Temp to read it the
-            // other way round.
-            if (BigEndian)
-                Array.Reverse(Temp);
+            // BinaryReader always reads little endian, so Temp already gives the big-endian
+            // number; little endian reverses the bytes that came from Source.
+            if (!BigEndian)
+                Array.Reverse(Temp, 0, 4 - Padding);
             MemoryStream TheStream = new MemoryStream(Temp);
             BinaryReader BR = new BinaryReader(TheStream);
             newNum = BR.ReadInt32();
@@ -108,8 +108,8 @@ public class NumericalDisplayDialog : MiniFrame
             for (int i = 0; i + Padding < 4; i++)
                 Temp[i] = Source[i];
 
-            if (BigEndian)
-                Array.Reverse(Temp);
+            if (!BigEndian)
+                Array.Reverse(Temp, 0, 4 - Padding);
             MemoryStream TheStream = new MemoryStream(Temp);
             BinaryReader BR = new BinaryReader(TheStream);
             newNum = BR.ReadUInt32();
@@ -140,8 +140,8 @@ public class NumericalDisplayDialog : MiniFrame
             for (int i = 0; i + Padding < 8; i++)
                 Temp[i] = Source[i];
 
-            if (BigEndian)
-                Array.Reverse(Temp);
+            if (!BigEndian)
+                Array.Reverse(Temp, 0, 8 - Padding);
             MemoryStream TheStream = new MemoryStream(Temp);
             BinaryReader BR = new BinaryReader(TheStream);
             newNum = BR.ReadInt64();
@@ -172,8 +172,8 @@ public class NumericalDisplayDialog : MiniFrame
             for (int i = 0; i + Padding < 8; i++)
                 Temp[i] = Source[i];
 
-            if (BigEndian)
-                Array.Reverse(Temp);
+            if (!BigEndian)
+                Array.Reverse(Temp, 0, 8 - Padding);
             MemoryStream TheStream = new MemoryStream(Temp);
             BinaryReader BR = new BinaryReader(TheStream);
             newNum = BR.ReadUInt64();
@@ -199,7 +199,7 @@ public class NumericalDisplayDialog : MiniFrame
             if (Source.Length < 8)
                 Padding = (8 - Source.Length);
             for (int i = 0; i + Padding < 8; i++)
-                Temp[i] = Source[i];
+                Temp[i + Padding] = Source[i];
 
             // Reversing before the little-endian read treats the first selected byte as most
             // significant, e.g. {01,00} gives ticks 256.
