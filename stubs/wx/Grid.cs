@@ -83,7 +83,7 @@ namespace wx
                         Rectangle box = new Rectangle(c * columnWidth, r * rowHeight, columnWidth, rowHeight);
                         if (Selected(c, r)) e.Graphics.FillRectangle(SystemBrushes.Highlight, box);
                         e.Graphics.DrawRectangle(SystemPens.ControlDark, box);
-                        e.Graphics.DrawString(rows[r][c], Font, SystemBrushes.WindowText, box, centred);
+                        e.Graphics.DrawString(rows[r][c], Font, Selected(c, r) ? SystemBrushes.HighlightText : SystemBrushes.WindowText, box, centred);
                     }
             }
         }

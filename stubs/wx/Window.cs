@@ -15,7 +15,7 @@ namespace wx
 
     public class GridEvent : Event
     {
-        public GridEvent(Point position) { Position = position; }
+        internal GridEvent(Point position) { Position = position; }
         public Point Position { get; private set; }
     }
 
