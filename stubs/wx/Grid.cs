@@ -120,18 +120,12 @@ namespace wx
 
         public bool Editable { set { } }
 
-        public void BeginBatch()
-        {
-            if (batches++ == 0) control.SuspendLayout();
-        }
+        /// <summary>The cells are redrawn by the message loop after the caller returns; the outermost EndBatch refits them.</summary>
+        public void BeginBatch() { batches++; }
 
         public void EndBatch()
         {
-            if (--batches == 0)
-            {
-                control.ResumeLayout();
-                Table.Refit();
-            }
+            if (--batches == 0) Table.Refit();
         }
 
         public void AppendRows(int count)
