@@ -104,12 +104,11 @@ public class NapkinPad : Panel
             if (log && (this._LastText.Length < txtNapkinPad.Value.Length) && (txtNapkinPad.Value.StartsWith(_LastText))) {
                 //Insert one character in the HexDump
                 t = Math.DivRem(this._LastText.Length,8, out remainder);
+                // Convert.ToByte throws for characters above 0xFF before the grid is touched; the
+                // catch below then leaves the grid and _LastText as they were.
+                string hex = Convert.ToByte(txtNapkinPad.Value[txtNapkinPad.Value.Length - 1]).ToString("X2");
                 if (remainder == 0) this.grdHexDump.AppendRows(1);
-                // Convert.ToByte throws for characters above 0xFF; the catch below then leaves the
-                // grid and _LastText as they were.
-                this.grdHexDump.SetCellValue(t, remainder, 
-                    Convert.ToByte(txtNapkinPad.Value[txtNapkinPad.Value.Length - 1]).ToString("X2")   
-                    );
+                this.grdHexDump.SetCellValue(t, remainder, hex);
             } else if (log && (this._LastText.Length > txtNapkinPad.Value.Length) && (this._LastText.StartsWith(txtNapkinPad.Value))) {
                 // The removed character's index is the new length; a column of 0 means it was the
                 // only cell in the last row.
@@ -121,6 +120,9 @@ public class NapkinPad : Panel
                 else this.grdHexDump.SetCellValue(t, remainder, ""); 
             }
             else {
+                // Every character is converted first, so one above 0xFF leaves the grid as it was.
+                for (int i = 0; i < txtNapkinPad.Value.Length; i++)
+                    temp[i] = Convert.ToByte(txtNapkinPad.Value[i]).ToString("X2");
                 //Blast out the grid and rebuild it
                 this.grdHexDump.DeleteRows(0, this.grdHexDump.NumberRows);
                 for (int i = 0; i < txtNapkinPad.Value.Length; i++) {
@@ -129,7 +131,6 @@ public class NapkinPad : Panel
                     t = Math.DivRem(i, 8, out remainder);
                     if (remainder == 0) this.grdHexDump.AppendRows(1);
                     //Assign the value
-                    temp[i] = Convert.ToByte(txtNapkinPad.Value[i]).ToString("X2");
                     this.grdHexDump.SetCellValue(t, remainder, temp[i]);             
                 }
             }

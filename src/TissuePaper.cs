@@ -35,8 +35,9 @@ namespace TissuePaper
 
                 // Malformed input, such as a length that is not a multiple of four or characters
                 // outside the Base64 alphabet, is caught below and turned into a marker string
-                // rather than an exception.
-                return System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(Source));
+                // rather than an exception. Each byte becomes the char of that code, as Encode
+                // takes it.
+                return System.Text.Encoding.GetEncoding(28591).GetString(Convert.FromBase64String(Source));
 
             }
             catch(FormatException)
@@ -75,9 +76,10 @@ namespace TissuePaper
             /* 
              * Urldecode it.
              * 
-             * Note: this is configured to decode to a utf-8 standard output.
+             * Note: each escaped byte becomes the char of that code (ISO-8859-1), as EncodeFull
+             * writes it.
              */
-            return HttpUtility.UrlDecode(Source);
+            return HttpUtility.UrlDecode(Source, Encoding.GetEncoding(28591));
 
         }
 
@@ -112,8 +114,8 @@ namespace TissuePaper
     {
 
         /// <summary>
-        /// Only letters are shifted and everything else is copied as it is. Rotation must be
-        /// between 0 and 255, or Convert.ToByte throws.
+        /// Only the letters A to Z and a to z are shifted and everything else is copied as it is.
+        /// Rotation is taken modulo 26 and must not be negative, or Convert.ToByte throws.
         /// </summary>
         public static string Encode(string Source,int Rotation)
         {
@@ -122,6 +124,7 @@ namespace TissuePaper
              * Prepare the string builder we use to store
              */
             StringBuilder sb = new StringBuilder();
+            Rotation %= 26;
 
             /*
              * Loop through all of the chars in the string
@@ -130,9 +133,9 @@ namespace TissuePaper
             {
 
                 /*
-                 * If the character is a letter, then
+                 * If the character is an ASCII letter, then
                  */
-                if(Char.IsLetter(ch))
+                if(ch < 128 && Char.IsLetter(ch))
                 {
 
                     /*

@@ -69,6 +69,14 @@ public class NapkinMainTests
     {
         Assert.Equal("bcaBCA 1!", Rot.Encode("yzxYZX 1!", 3));
         Assert.Equal("nopNOP", Rot.Encode("abcABC", 13));
+        Assert.Equal("pns\u00e9 \u03a9zrtn", Rot.Encode("caf\u00e9 \u03a9mega", 13));
+    }
+
+    [Fact]
+    public void DecodersGiveBackTheCharsAbove127ThatTheEncodersTake()
+    {
+        Assert.Equal("caf\u00e9", Base64.Decode(Base64.Encode("caf\u00e9")));
+        Assert.Equal("caf\u00e9", Url.DecodeFull(Url.EncodeFull("caf\u00e9")));
     }
 
     [Fact]

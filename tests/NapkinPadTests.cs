@@ -32,6 +32,12 @@ public class NapkinPadTests
         Assert.Equal(new[] { "58", "59", "", "", "", "", "", "" }, pad.Row(0));
         pad.Type("\u0100");
         Assert.Equal(new[] { "58", "59", "", "", "", "", "", "" }, pad.Row(0));
+        pad.Text = "abcdefgh";
+        pad.Type("\u0100");
+        Assert.Equal(1, pad.Hex.NumberRows);
+        pad.Text = "ab\u0100";
+        pad.Text = "abcdefg";
+        Assert.Equal(new[] { "61", "62", "63", "64", "65", "66", "67", "" }, pad.Row(0));
     }
 
     [Fact]
