@@ -131,46 +131,46 @@ public class NapkinMain : Frame
     /// reassigned here.
     /// </summary>
     private void ChangeEncodingEvent(ref NapkinPad Source, ref NapkinPad Destination) {
-        string newymccharlie = null;
+        string converted = null;
         // Matches on the combo's display text, so these case labels must stay identical to the
         // strings in cboEncoding_choices.
         switch (this.cboEncoding.Value) {
             case "Base64 Encode":
-                newymccharlie = Base64.Encode(Source.Text);
+                converted = Base64.Encode(Source.Text);
                 break;
             case "Base64 Decode":
-                newymccharlie = Base64.Decode(Source.Text);
+                converted = Base64.Decode(Source.Text);
                 break;
             case "URL Encode":
                 try {
-                    newymccharlie = Url.EncodeSafe(Source.Text);
+                    converted = Url.EncodeSafe(Source.Text);
                 } catch (System.FormatException)
                 {
-                    newymccharlie = "[Not URL Encoded]";
+                    converted = "[Not URL Encoded]";
                 }
                 break;
             case "Force Full URL Encode":
-                newymccharlie = Url.EncodeFull(Source.Text);
+                converted = Url.EncodeFull(Source.Text);
                 break;
             case "URL Decode":
-                newymccharlie = Url.DecodeSafe(Source.Text);
+                converted = Url.DecodeSafe(Source.Text);
                 break;
             case "ROT":
-                newymccharlie = Rot.Encode(Source.Text, spnRotValue.Value);
+                converted = Rot.Encode(Source.Text, spnRotValue.Value);
                 break;
             case "MD5":
-                newymccharlie = TissuePaper.MD5.Encode(Source.Text);
+                converted = TissuePaper.MD5.Encode(Source.Text);
                 break;
             case "SHA1":
-                newymccharlie = TissuePaper.SHA1.Encode(Source.Text);
+                converted = TissuePaper.SHA1.Encode(Source.Text);
                 break;
             // With nothing selected the destination is written back with its own text, leaving its
             // content as it was.
             default:
-                newymccharlie = Destination.Text;
+                converted = Destination.Text;
                 break;
         }
-        Destination.Text = newymccharlie;
+        Destination.Text = converted;
     }
 
     protected void OnButtonDown_Click(object sender, Event evt)
