@@ -100,8 +100,8 @@ public class NapkinPad : Panel
             int t, remainder;
             // Only a one-character change is handled incrementally, e.g. "abc" to "abcd" or "abcd"
             // to "abc"; paste, mid-text edits and longer changes rebuild the grid.
-            bool log = Math.Abs((txtNapkinPad.Value.Length - _LastText.Length))==1;
-            if (log && (this._LastText.Length < txtNapkinPad.Value.Length) && (txtNapkinPad.Value.StartsWith(_LastText))) {
+            bool oneCharChanged = Math.Abs((txtNapkinPad.Value.Length - _LastText.Length))==1;
+            if (oneCharChanged && (this._LastText.Length < txtNapkinPad.Value.Length) && (txtNapkinPad.Value.StartsWith(_LastText))) {
                 //Insert one character in the HexDump
                 t = Math.DivRem(this._LastText.Length,8, out remainder);
                 // Convert.ToByte throws for characters above 0xFF before the grid is touched; the
@@ -109,7 +109,7 @@ public class NapkinPad : Panel
                 string hex = Convert.ToByte(txtNapkinPad.Value[txtNapkinPad.Value.Length - 1]).ToString("X2");
                 if (remainder == 0) this.grdHexDump.AppendRows(1);
                 this.grdHexDump.SetCellValue(t, remainder, hex);
-            } else if (log && (this._LastText.Length > txtNapkinPad.Value.Length) && (this._LastText.StartsWith(txtNapkinPad.Value))) {
+            } else if (oneCharChanged && (this._LastText.Length > txtNapkinPad.Value.Length) && (this._LastText.StartsWith(txtNapkinPad.Value))) {
                 // The removed character's index is the new length; a column of 0 means it was the
                 // only cell in the last row.
                 t = Math.DivRem(txtNapkinPad.Value.Length, 8, out remainder);
