@@ -215,7 +215,7 @@ public class NapkinPad : Panel
     /// </summary>
     private byte[] RenderValueFromGrid()
     {
-        ArrayList TheArrayList = new ArrayList();
+        ArrayList SelectedBytes = new ArrayList();
         if (this.grdHexDump.IsSelection)
         {
             this.grdHexDump.BeginBatch();
@@ -229,15 +229,15 @@ public class NapkinPad : Panel
                         char mostsignificant = this.grdHexDump.GetCellValue(i, j)[0];
                         char leastsignificant = this.grdHexDump.GetCellValue(i, j)[1];
                         // High nibble times 16 plus low nibble, e.g. "4F" gives 4*16+15 = 79.
-                        byte Byte1 = (byte)(this.DeHex(mostsignificant) * 16);
-                        Byte1 += this.DeHex(leastsignificant);
-                        TheArrayList.Add(Byte1);
+                        byte CellByte = (byte)(this.DeHex(mostsignificant) * 16);
+                        CellByte += this.DeHex(leastsignificant);
+                        SelectedBytes.Add(CellByte);
                     }
                 }
             }
             this.grdHexDump.EndBatch();
         }
-        return (byte[])(TheArrayList.ToArray(typeof(byte)));
+        return (byte[])(SelectedBytes.ToArray(typeof(byte)));
     }
     
     public bool HexDumpVisible
