@@ -74,13 +74,11 @@ public class NapkinPad : Panel
         set
         {
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            int length = 1;
             foreach (char ch in value)
             {
                 if (Convert.ToInt32(ch) > 0x7F)
                     {
                     sb.Append(ch);
-                    length++;
                 }
                 else
                     sb.Append(ch);
