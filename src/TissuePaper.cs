@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Drawing.Imaging;
 using System.Security.Cryptography;
 using System.Text;
 using System.Web;
